@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class Follow : MonoBehaviour
+{
+	private Player p;
+	private Vector3 move;
+	private float speed = 1.5f;
+	private float normalSpeed = 1.5f; //Default speed
+
+	private void Start()
+	{
+		p 					= transform.parent.transform.GetComponentInChildren<Player>();
+		move 				= p.transform.position;
+		move.y 				= p.transform.parent.transform.position.y;
+		transform.parent	= null;
+	}
+
+	private void Update()
+	{
+		move.y		= 0f;
+		move.x 		= Mathf.Lerp(move.x, p.transform.position.x, 0.85f);
+		move.z 		= Mathf.Lerp(move.z, p.transform.position.z, 0.85f);
+	}
+
+	//Set a new speed
+	public void SpeedUp(float setSpeed = 15f)
+	{
+		speed = setSpeed;
+	}
+
+	private void LateUpdate()
+	{
+		//Lerp back to normal
+		if(speed > normalSpeed)
+			speed 	= Mathf.Lerp(speed, normalSpeed, Time.smoothDeltaTime);
+		
+		//Lerp to target
+		transform.position = Vector3.Lerp(transform.position, move, Time.smoothDeltaTime * speed);
+	}
+}
