@@ -106,14 +106,13 @@ public class CarouselTests : SceneTest
     {
         Scenes.Services();
         var items = Row(Scenes.Add<CharacterUIManager>("Row", Host.Create("CharacterSelect")), (item, shadow) => item.ShadowSmall = shadow);
-        Host.Run(1.5f);
+        Drag(20);
+        Host.Run(1f);
+        Drag(-300);
+        Host.Run(1f);
+        Tap(items[0].transform);
         Tap(items[1].transform);
         Assert.DoesNotContain(items, i => i.GetComponent<AudioSource>().isPlaying);
-
-        Drag(-300);
-        Host.Run(1.5f);
-        Tap(items[1].transform);
-        Assert.False(items[1].GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0, PlayerCharacter.Instance.Current);
     }
 

@@ -43,7 +43,7 @@ public class WorldTests : SceneTest
     {
         var root = Host.Create("Level");
         var combiner = root.AddComponent<ColliderCombiner>();
-        (combiner.layerMask, combiner.RowTileCount, combiner.ColTileCount) = (1 << 8, 9, 2);
+        (combiner.layerMask, combiner.RowTileCount, combiner.ColTileCount) = (1 << 8, 8, 2);
         var tiles = new Dictionary<string, GameObject>();
         foreach (var (x, z) in new[] { (0, 0), (1, 0), (2, 0), (4, 0), (5, 0), (6, 0), (7, 0), (1, 1) })
         {
