@@ -51,7 +51,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -65,7 +64,7 @@ namespace UnityEngine
                 .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
             foreach (var c in colliders)
                 if (c.bounds.IntersectRay(origin, direction, out float d) && d <= maxDistance && (hit.collider == null || d < hit.distance))
-                    hit = new RaycastHit { collider = c, point = origin + direction * d, distance = d };
+                    hit = new RaycastHit { collider = c, distance = d };
             return hit.collider != null;
         }
 

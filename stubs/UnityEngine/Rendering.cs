@@ -47,8 +47,7 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public readonly int width, height;
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public RenderTexture(int width, int height, int depth) { }
     }
 
     public class AudioClip : Object
