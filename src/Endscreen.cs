@@ -61,7 +61,7 @@ public class Endscreen : MonoBehaviour
 	private void LateUpdate()
 	{
 		//Upate Text with "..." :)
-		if (!RankText.text.Contains("#"))
+		if (!RankText.text.Contains("#") && RankText.text != "N/A")
 		{
 			timer += Time.deltaTime;
 			if (timer > 0.8f)

@@ -64,16 +64,16 @@ public class ScreenTests : SceneTest
         var end = ShowKeys(new SaveGame()).GetComponentInParent<Endscreen>();
         Host.Step();
         Assert.False(end.RankText.transform.parent.gameObject.activeSelf);
-
-        SignInService.SignedIn = true;
-        end = Scenes.EndScreen();
-        Host.Step();
-        Assert.Equal("N/A", end.RankText.text);
         foreach (var dots in new[] { ".", "..", "...", "." })
         {
             Host.Run(0.82f);
             Assert.Equal(dots, end.RankText.text);
         }
+
+        SignInService.SignedIn = true;
+        end = Scenes.EndScreen();
+        Host.Run(1f);
+        Assert.Equal("N/A", end.RankText.text);
 
         SignInService.Ranks["Highscore"] = 5;
         Scenes.EndScreen();
