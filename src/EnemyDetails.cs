@@ -20,9 +20,9 @@ public class EnemyDetails : MonoBehaviour
 	private float animTimer;
 	private bool animEnabled;
 	
-	public void SetDetails(string colors)
+	public void SetDetails(string details)
 	{
-		string[] values		= colors.Split(';');
+		string[] values		= details.Split(';');
 		StartDirecion 		= Convert.ToInt32(values[0]);
 		StartSpeed			= Convert.ToSingle(values[1]);
 	}
