@@ -2,24 +2,24 @@ using UnityEngine;
 
 public class Follow : MonoBehaviour
 {
-	private Player p;
+	private Player player;
 	private Vector3 move;
 	private float speed = 1.5f;
 	private float normalSpeed = 1.5f; //Default speed
 
 	private void Start()
 	{
-		p 					= transform.parent.transform.GetComponentInChildren<Player>();
-		move 				= p.transform.position;
-		move.y 				= p.transform.parent.transform.position.y;
+		player				= transform.parent.GetComponentInChildren<Player>();
+		move 				= player.transform.position;
+		move.y 				= player.transform.parent.position.y;
 		transform.parent	= null;
 	}
 
 	private void Update()
 	{
 		move.y		= 0f;
-		move.x 		= Mathf.Lerp(move.x, p.transform.position.x, 0.85f);
-		move.z 		= Mathf.Lerp(move.z, p.transform.position.z, 0.85f);
+		move.x 		= Mathf.Lerp(move.x, player.transform.position.x, 0.85f);
+		move.z 		= Mathf.Lerp(move.z, player.transform.position.z, 0.85f);
 	}
 
 	//Set a new speed
