@@ -6,7 +6,7 @@ public class ColliderCombiner : MonoBehaviour
 	private const int TileWidth = 1;
 	public int RowTileCount = 40;
 	public int ColTileCount = 12;
-	private Vector3 RayDir = new Vector3(0, 1, 0);
+	private Vector3 RayDir = Vector3.up;
 
 	void Start ()
 	{
@@ -43,7 +43,7 @@ public class ColliderCombiner : MonoBehaviour
 					if(!isHit)
 					{
 
-						obj = hit.collider.transform.gameObject;
+						obj = hit.collider.gameObject;
 						minPos = hit.collider.bounds.min;
 						isHit = true;
 					}
