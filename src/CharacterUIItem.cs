@@ -17,7 +17,7 @@ public class CharacterUIItem : MonoBehaviour
     private Vector3 StartPosition;
     private bool ScrollToCharacter;
     private Vector3 tempMove;
-    private float moveSpeed;
+    private float lastRowX;
     private AudioSource clickAudio;
     private bool IsActive;
     private float squeeze;
@@ -69,12 +69,12 @@ public class CharacterUIItem : MonoBehaviour
         {
             // Steps only if the row moved less than 1 unit since last frame, so dragging pauses
             // the snap.
-            if (Mathf.Abs(transform.parent.localPosition.x - moveSpeed) < 1)
+            if (Mathf.Abs(transform.parent.localPosition.x - lastRowX) < 1)
             {
                 // Speed grows every frame, so the snap accelerates.
                 Speed += Time.deltaTime;
                 // Records which side of viewport x 0 the item started on this step.
-                bool isCenter = UiManager.UiCam.ScreenToViewportPoint(transform.position).x > 0;
+                bool isPositive = UiManager.UiCam.ScreenToViewportPoint(transform.position).x > 0;
 
                 if (UiManager.UiCam.ScreenToViewportPoint(transform.position).x > 0)
                 {
@@ -90,14 +90,14 @@ public class CharacterUIItem : MonoBehaviour
                 }
 
                 // Stops once the step carries the item across viewport x 0.
-                if ((isCenter && (UiManager.UiCam.ScreenToViewportPoint(transform.position).x < 0)) || (!isCenter && (UiManager.UiCam.ScreenToViewportPoint(transform.position).x > 0)))
+                if ((isPositive && (UiManager.UiCam.ScreenToViewportPoint(transform.position).x < 0)) || (!isPositive && (UiManager.UiCam.ScreenToViewportPoint(transform.position).x > 0)))
                 {
                     Speed = 0;
                 }
             }
 
             // Row x from this frame, compared against next frame to detect dragging.
-            moveSpeed = transform.parent.localPosition.x;
+            lastRowX = transform.parent.localPosition.x;
         }
 
         // The rotator is on only for the active item, so only it snaps once the button is
@@ -105,7 +105,7 @@ public class CharacterUIItem : MonoBehaviour
         if ((!Input.GetMouseButton(0)) && rotator.enabled && UiManager.UiCam.ScreenToViewportPoint(transform.position).x != 0)
         {
             ScrollToCharacter = true;
-            moveSpeed = transform.parent.localPosition.x;
+            lastRowX = transform.parent.localPosition.x;
         }
         else
         {

@@ -30,7 +30,7 @@ public class LevelUIItem : MonoBehaviour {
 
     private bool isActive;
 
-    private float moveSpeed;
+    private float lastRowX;
 
     void Awake()
     {
@@ -46,7 +46,7 @@ public class LevelUIItem : MonoBehaviour {
 
         if (ScrollToCharacter && Speed > 0f)
         {
-            if ( Mathf.Abs( transform.parent.localPosition.x - moveSpeed ) < 1f )
+            if ( Mathf.Abs( transform.parent.localPosition.x - lastRowX ) < 1f )
             {
                 Speed += Time.deltaTime;
 
@@ -73,7 +73,7 @@ public class LevelUIItem : MonoBehaviour {
                 }
             }
 
-            moveSpeed = transform.parent.localPosition.x;
+            lastRowX = transform.parent.localPosition.x;
         }
 
 
@@ -82,7 +82,7 @@ public class LevelUIItem : MonoBehaviour {
             if (UiManager.UiCam.ScreenToViewportPoint(transform.position).x != 0)
             {
                 ScrollToCharacter = true;
-                moveSpeed = transform.parent.localPosition.x;
+                lastRowX = transform.parent.localPosition.x;
             }
             else ScrollToCharacter = false;
         }
