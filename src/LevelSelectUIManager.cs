@@ -8,7 +8,7 @@ public class LevelSelectUIManager : CarouselUIManager<LevelUIItem>
     {
         base.Start();
         for (int i = 0; i < Items.Length; i++)
-            Items[i].character = PathGenerator.Instance.Checkpoints[i];
+            Items[i].checkpoint = PathGenerator.Instance.Checkpoints[i];
     }
 
     protected override void Activate(int index)

@@ -12,7 +12,7 @@ public class LevelUIItem : MonoBehaviour {
     private Quaternion StartRotation;
 
     [HideInInspector]
-    public Checkpoint character = null;
+    public Checkpoint checkpoint = null;
 
     public Text LevelNumber;
 

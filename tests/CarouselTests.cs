@@ -129,7 +129,7 @@ public class CarouselTests : SceneTest
         }
         var manager = Scenes.Add<LevelSelectUIManager>("Row", Host.Create("LevelSelect"));
         var items = Row(manager, (item, shadow) => item.ShadowSmall = shadow);
-        Assert.Same(path.Checkpoints[1], items[1].character);
+        Assert.Same(path.Checkpoints[1], items[1].checkpoint);
 
         Drag(-250);
         Assert.Equal(1, path.CurrentCheckpoint);
