@@ -16,7 +16,7 @@ public class LevelRoot : MonoBehaviour
 
 	public void CalculateLimits()
 	{
-		LeftLimit = 0 - (20 + 0);
+		LeftLimit = -20;
 		RightLimit = LeftLimit + ((Width - 1)*4);
 
 		CamLeftLimit = -6f;
