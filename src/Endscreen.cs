@@ -60,7 +60,7 @@ public class Endscreen : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		//Upate Text with "..." :)
+		//Update Text with "..." :)
 		if (!RankText.text.Contains("#") && RankText.text != "N/A")
 		{
 			timer += Time.deltaTime;
@@ -84,7 +84,7 @@ public class Endscreen : MonoBehaviour
 	{
 		if (rank < 1)
 		{
-			RankText.text = string.Format("N/A");
+			RankText.text = "N/A";
 		}
 		else
 		{
