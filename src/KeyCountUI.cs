@@ -42,13 +42,13 @@ public class KeyCountUI : MonoBehaviour
         else RateButton.SetActive(false);
 
 
-        bool gt = false;
+        bool gotKey = false;
 
         while (CheckIntegrity)
         {
             if (SaveGame.Instance.KeyCounterPoints > keycount * KEY_POINTS_NEEDED)
             {
-                gt = true;
+                gotKey = true;
                 CheckIntegrity = true;
 
                 SaveGame.Instance.KeyCounterPoints -= keycount * KEY_POINTS_NEEDED;
@@ -65,7 +65,7 @@ public class KeyCountUI : MonoBehaviour
             }
         }
         SetupCharacterAdButtons();
-        if (gt) UpdateTexts();
+        if (gotKey) UpdateTexts();
 
         ResetButton.SetActive(true);
         HomeButton.SetActive(true);
@@ -74,7 +74,7 @@ public class KeyCountUI : MonoBehaviour
             RandomVideoAdButton.SetActive(true);
         else RandomVideoAdButton.SetActive(false);
 
-        if(!gt && UnityAdsIntegration.Instance.IsAdReadyAndInitialized() && !RandomVideoAdButton.activeSelf)
+        if(!gotKey && UnityAdsIntegration.Instance.IsAdReadyAndInitialized() && !RandomVideoAdButton.activeSelf)
             AdButton.SetActive(SaveGame.Instance.KeyCounterPoints > (0.45f) *keycount * KEY_POINTS_NEEDED);
         else  AdButton.SetActive(false);
 
