@@ -4,11 +4,11 @@ public class NotifyBox : MonoBehaviour {
 
     public int ID = 0;
 
-    int disable = 0;
+    int closeCount = 0;
 
 	void OnEnable()
     {
-        if (disable > 1)
+        if (closeCount > 1)
         {
             gameObject.SetActive(false);
         }
@@ -17,7 +17,7 @@ public class NotifyBox : MonoBehaviour {
 
     public void CloseNotification()
     {
-        disable++;
+        closeCount++;
         gameObject.SetActive(false);
     }
 
